@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 
 namespace FileList
@@ -23,7 +26,54 @@ namespace FileList
             comboBox1.SelectedIndex = 0;
             button1.SetBounds(290, 45, 100, 30);
             button1.Text = "出力";
+            button1.Click += button1_Click;
             Controls.AddRange(new Control[] { textBox1, comboBox1, button1 });
+        }
+
+        void button1_Click(object sender, EventArgs e)
+        {
+            if (!Directory.Exists(textBox1.Text))
+            {
+                MessageBox.Show("フォルダが見つかりません");
+                return;
+            }
+            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            saveFileDialog1.Filter = "CSVファイル(*.csv)|*.csv";
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                HashType = comboBox1.SelectedIndex;
+                WriteCsv(textBox1.Text, saveFileDialog1.FileName);
+                MessageBox.Show("出力しました");
+            }
+        }
+
+        //フォルダ以下の全ファイルを1行ずつcsvに出力
+        public static void WriteCsv(string folder, string csvPath)
+        {
+            using (StreamWriter writer = new StreamWriter(csvPath, false, Encoding.UTF8))
+            {
+                writer.WriteLine("FullName,DirectoryName,Name,Extension,Length,CreationTime,LastWriteTime,LastAccessTime,Attributes,Hash,Version");
+                foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+                {
+                    Output output = new Output();
+                    output.Src = file;
+                    output.SetValue();
+                    if (!output.enable)
+                    {
+                        continue;
+                    }
+                    //なしの時はハッシュを取らない
+                    if (HashType != 0)
+                    {
+                        output.SetHash();
+                    }
+                    output.SetVer();
+                    object[] values = { output.FullName, output.DirectoryName, output.Name, output.Extension, output.Length, output.CreationTime, output.LastWriteTime, output.LastAccessTime, output.Attributes, output.hash, output.ver };
+                    //カンマを含む値があるので全項目を""で囲む
+                    output.OutString = string.Join(",", Array.ConvertAll(values, v => "\"" + Convert.ToString(v).Replace("\"", "\"\"") + "\""));
+                    writer.WriteLine(output.OutString);
+                }
+            }
         }
     }
 }

@@ -1,4 +1,7 @@
 using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace FileList
@@ -59,6 +62,37 @@ namespace FileList
             Output o = new Output { Src = typeof(Form3).Assembly.Location };
             o.SetVer();
             Assert.Equal("1.0.0.0", o.ver);
+        }
+
+        //csvの1行を""で囲まれた項目に分ける
+        static string[] Fields(string line)
+        {
+            return Regex.Matches(line, "\"((?:[^\"]|\"\")*)\"").Cast<Match>().Select(m => m.Groups[1].Value.Replace("\"\"", "\"")).ToArray();
+        }
+
+        [Fact]
+        public void WriteCsvListsEveryFile()
+        {
+            string dir = NewDir();
+            Directory.CreateDirectory(Path.Combine(dir, "x,y"));
+            File.WriteAllText(Path.Combine(dir, "x,y", "a,b.txt"), "abc");
+            File.Copy(typeof(Form3).Assembly.Location, Path.Combine(dir, "FileList.exe"));
+            string csv = Path.Combine(NewDir(), "out.csv");
+            Form3.HashType = 1;
+            Form3.WriteCsv(dir, csv);
+            string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
+            Assert.Equal("FullName,DirectoryName,Name,Extension,Length,CreationTime,LastWriteTime,LastAccessTime,Attributes,Hash,Version", lines[0]);
+            Assert.Equal(3, lines.Length);
+            string[][] rows = lines.Skip(1).Select(Fields).ToArray();
+            Assert.All(rows, r => Assert.Equal(11, r.Length));
+            string[] txt = rows.Single(r => r[2] == "a,b.txt");
+            Assert.Equal("900150983cd24fb0d6963f7d28e17f72", txt[9]);
+            Assert.Equal("", txt[10]);
+            Assert.Equal("1.0.0.0", rows.Single(r => r[2] == "FileList.exe")[10]);
+
+            Form3.HashType = 0;
+            Form3.WriteCsv(dir, csv);
+            Assert.All(File.ReadAllLines(csv).Skip(1), l => Assert.Equal("", Fields(l)[9]));
         }
     }
 }
