@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -37,13 +39,14 @@ namespace FileList
                 MessageBox.Show("フォルダが見つかりません");
                 return;
             }
-            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            saveFileDialog1.Filter = "CSVファイル(*.csv)|*.csv";
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            using (SaveFileDialog saveFileDialog1 = new SaveFileDialog { Filter = "CSVファイル(*.csv)|*.csv" })
             {
-                HashType = comboBox1.SelectedIndex;
-                WriteCsv(textBox1.Text, saveFileDialog1.FileName);
-                MessageBox.Show("出力しました");
+                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                {
+                    HashType = comboBox1.SelectedIndex;
+                    WriteCsv(textBox1.Text, saveFileDialog1.FileName);
+                    MessageBox.Show("出力しました");
+                }
             }
         }
 
@@ -53,7 +56,7 @@ namespace FileList
             using (StreamWriter writer = new StreamWriter(csvPath, false, Encoding.UTF8))
             {
                 writer.WriteLine("FullName,DirectoryName,Name,Extension,Length,CreationTime,LastWriteTime,LastAccessTime,Attributes,Hash,Version");
-                foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+                foreach (string file in GetFiles(folder))
                 {
                     Output output = new Output();
                     output.Src = file;
@@ -73,6 +76,19 @@ namespace FileList
                     output.OutString = string.Join(",", Array.ConvertAll(values, v => "\"" + Convert.ToString(v).Replace("\"", "\"\"") + "\""));
                     writer.WriteLine(output.OutString);
                 }
+            }
+        }
+
+        //読めないフォルダは飛ばす
+        static IEnumerable<string> GetFiles(string folder)
+        {
+            try
+            {
+                return Directory.GetFiles(folder).Concat(Directory.GetDirectories(folder).SelectMany(GetFiles));
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return new string[0];
             }
         }
     }

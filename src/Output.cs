@@ -73,6 +73,7 @@ namespace FileList
             Src, System.IO.FileMode.Open,
             System.IO.FileAccess.Read);
 
+                using (inputStream)
                 switch (Form3.HashType)
                 {
                     case 1:

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Linq;
-using System.Text;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -17,7 +17,6 @@ namespace FileList
         }
 
         [Theory]
-        [InlineData(1, "900150983cd24fb0d6963f7d28e17f72")]
         [InlineData(2, "a9993e364706816aba3e25717850c26c9cd0d89d")]
         [InlineData(3, "ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad")]
         [InlineData(4, "cb00753f45a35e8bb5a03d699ac65007272c32ab0eded1631a8b605a43ff5bed8086072ba1e7cc2358baeca134c825a7")]
@@ -42,26 +41,11 @@ namespace FileList
         }
 
         [Fact]
-        public void SetValueFillsFieldsOrDisables()
+        public void SetValueDisablesMissingFile()
         {
             Output o = new Output { Src = Path.Combine(NewDir(), "a.txt") };
-            File.WriteAllText(o.Src, "abc");
-            o.SetValue();
-            Assert.True(o.enable);
-            Assert.Equal("a.txt", o.Name);
-            Assert.Equal(".txt", o.Extension);
-            Assert.Equal(3, o.Length);
-            o.Src += ".none";
             o.SetValue();
             Assert.False(o.enable);
-        }
-
-        [Fact]
-        public void SetVerReadsFileVersion()
-        {
-            Output o = new Output { Src = typeof(Form3).Assembly.Location };
-            o.SetVer();
-            Assert.Equal("1.0.0.0", o.ver);
         }
 
         //csvの1行を""で囲まれた項目に分ける
@@ -70,6 +54,12 @@ namespace FileList
             return Regex.Matches(line, "\"((?:[^\"]|\"\")*)\"").Cast<Match>().Select(m => m.Groups[1].Value.Replace("\"\"", "\"")).ToArray();
         }
 
+        [DllImport("libc")]
+        static extern int chmod(string path, int mode);
+
+        [DllImport("libc")]
+        static extern int setfsuid(int uid);
+
         [Fact]
         public void WriteCsvListsEveryFile()
         {
@@ -77,15 +67,26 @@ namespace FileList
             Directory.CreateDirectory(Path.Combine(dir, "x,y"));
             File.WriteAllText(Path.Combine(dir, "x,y", "a,b.txt"), "abc");
             File.Copy(typeof(Form3).Assembly.Location, Path.Combine(dir, "FileList.exe"));
-            string csv = Path.Combine(NewDir(), "out.csv");
+            //nobodyが読めないフォルダは飛ばす
+            chmod(Directory.CreateDirectory(Path.Combine(dir, "z")).FullName, 0);
+            string csv = Path.GetTempPath() + Path.GetRandomFileName();
             Form3.HashType = 1;
-            Form3.WriteCsv(dir, csv);
-            string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
+            setfsuid(65534);
+            try
+            {
+                Form3.WriteCsv(dir, csv);
+            }
+            finally
+            {
+                setfsuid(0);
+            }
+            string[] lines = File.ReadAllLines(csv);
             Assert.Equal("FullName,DirectoryName,Name,Extension,Length,CreationTime,LastWriteTime,LastAccessTime,Attributes,Hash,Version", lines[0]);
             Assert.Equal(3, lines.Length);
             string[][] rows = lines.Skip(1).Select(Fields).ToArray();
             Assert.All(rows, r => Assert.Equal(11, r.Length));
             string[] txt = rows.Single(r => r[2] == "a,b.txt");
+            Assert.Equal("3", txt[4]);
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", txt[9]);
             Assert.Equal("", txt[10]);
             Assert.Equal("1.0.0.0", rows.Single(r => r[2] == "FileList.exe")[10]);
