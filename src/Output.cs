@@ -66,7 +66,7 @@ namespace FileList
         }
         public void SetHash()
         {
-            byte[] md5Bytes = new byte[1024]; //ダミー（コンパイルエラー回避目的なので値は代入しない)
+            byte[] digest = new byte[1024]; //ダミー（コンパイルエラー回避目的なので値は代入しない)
             try
             {
                 System.IO.FileStream inputStream = new System.IO.FileStream(
@@ -80,33 +80,33 @@ namespace FileList
                         //MD5CryptoServiceProviderオブジェクトを作成
                         System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
 
-                        //md5Bytesにハッシュ値が格納される
-                        md5Bytes = md5.ComputeHash(inputStream);
+                        //digestにハッシュ値が格納される
+                        digest = md5.ComputeHash(inputStream);
                         md5.Clear();
                         break;
                     case 2:
                         System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create();
-                        md5Bytes = sha1.ComputeHash(inputStream);
+                        digest = sha1.ComputeHash(inputStream);
                         sha1.Clear();
                         break;
                     case 3:
                         System.Security.Cryptography.SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
-                        md5Bytes = sha256.ComputeHash(inputStream);
+                        digest = sha256.ComputeHash(inputStream);
                         sha256.Clear();
                         break;
                     case 4:
                         System.Security.Cryptography.SHA384 sha384 = System.Security.Cryptography.SHA384.Create();
-                        md5Bytes = sha384.ComputeHash(inputStream);
+                        digest = sha384.ComputeHash(inputStream);
                         sha384.Clear();
                         break;
                     case 5:
                         System.Security.Cryptography.SHA512 sha512 = System.Security.Cryptography.SHA512.Create();
-                        md5Bytes = sha512.ComputeHash(inputStream);
+                        digest = sha512.ComputeHash(inputStream);
                         sha512.Clear();
                         break;
                     case 6:
                         System.Security.Cryptography.RIPEMD160 ripemd160 = System.Security.Cryptography.RIPEMD160.Create();
-                        md5Bytes = ripemd160.ComputeHash(inputStream);
+                        digest = ripemd160.ComputeHash(inputStream);
                         ripemd160.Clear();
                         break;
                 }
@@ -114,7 +114,7 @@ namespace FileList
                 inputStream.Close();
 
                 //アルゴリズムの出力結果は大文字になるので、小文字で出力
-                hash = BitConverter.ToString(md5Bytes).ToLower().Replace("-", ""); //ハッシュ値を16進数変換して出力
+                hash = BitConverter.ToString(digest).ToLower().Replace("-", ""); //ハッシュ値を16進数変換して出力
             }
             catch (System.IO.IOException)
             {
